@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraLayerCullDistance : MonoBehaviour
+{
+    public float[] layerCullDis;
+    void Start()
+    {
+
+        camera.layerCullDistances = layerCullDis;
+    }
+}
