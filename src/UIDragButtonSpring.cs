@@ -163,6 +163,15 @@ public class UIDragButtonSpring : MonoBehaviour
 		GameFuncShow.Instance.FuncShowLogic();
     }
 
+    public void resetPos()
+    {
+        mPressed = false;
+        mMomentum = Vector3.zero;
+        if (target != null) target.localPosition = Vector3.zero;
+        joyStickPosX = 0;
+        joyStickPosY = 0;
+    }
+
     IEnumerator SpringPositionUpdate()
     {
         yield return null;

@@ -39,7 +39,7 @@ public class UIPlay : MonoBehaviour
     public GameObject yellowLight;
     public GameObject greenLight;
 
-    public UIJoyStick directionJoy;
+    public UIDragButtonSpring directionJoy;
     [HideInInspector]
     public MotorController playerMoto;
 

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+// Does the engine's part for the start and the tests: registers the scenes and what they hold, runs frames at a
+// fixed step, prints the log as it comes and carries out the player's commands.
+public static class Host
+{
+	public const float FrameTime = 1f / 30f;
+	public const string MainMenu = "MainMenu";
+	public const string Racing = "Racing";
+	static TextWriter output;
+
+	public static void Setup(TextWriter writer, bool android, string prefsPath)
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+		Engine.Reset();
+		JavaSide.Reset();
+		output = writer;
+		Debug.logged -= Print;
+		Debug.logged += Print;
+		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
+		PlayerPrefs.path = prefsPath;
+		Engine.RegisterScene(MainMenu, MainMenuScene.Build);
+		Engine.RegisterScene(Racing, RacingScene.Build);
+		MainMenuScene.RegisterData();
+		RacingScene.RegisterData();
+		Engine.LoadScene(MainMenu);
+		Engine.Step(FrameTime);
+	}
+
+	static void Print(LogType type, string text)
+	{
+		if (output == null) return;
+		switch (type)
+		{
+			case LogType.Log: output.WriteLine(text); break;
+			case LogType.Warning: output.WriteLine("Warning: " + text); break;
+			default: output.WriteLine(type + ": " + text); break;
+		}
+	}
+
+	/// <summary>Reads commands until quit, the application quitting or the end of input.</summary>
+	public static void Run(TextReader input)
+	{
+		string line;
+		while (!Engine.quitting && (line = input.ReadLine()) != null)
+		{
+			if (!Execute(line)) break;
+		}
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Carries out one command; false for quit.</summary>
+	public static bool Execute(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return true;
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0])
+		{
+			case "tap": Notify(arg, "OnClick", null); break;
+			case "press": Notify(arg, "OnPress", true); break;
+			case "release": Notify(arg, "OnPress", false); break;
+			case "key": Key(arg); break;
+			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); Engine.Step(FrameTime); break;
+			case "scroll": Scroll((int)Number(arg)); break;
+			case "wait": Engine.Run(Number(arg), FrameTime); break;
+			case "screen": Screen(); break;
+			case "quit": return false;
+			default: output.WriteLine("unknown command: " + words[0] + " (tap, press, release, key, tilt, scroll, wait, screen, quit)"); break;
+		}
+		return !Engine.quitting;
+	}
+
+	static float Number(string s)
+	{
+		float f;
+		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0;
+	}
+
+	static IEnumerable<GameObject> Active()
+	{
+		foreach (GameObject root in Engine.Roots())
+			foreach (Transform t in root.GetComponentsInChildren<Transform>())
+				yield return t.gameObject;
+	}
+
+	/// <summary>Sends an NGUI event to the active object of that name, as NGUI's camera would; a disabled button takes none.</summary>
+	static void Notify(string name, string message, object value)
+	{
+		GameObject target = Active().LastOrDefault(g => g.name == name);
+		if (target == null) { output.WriteLine("no active object named " + name); return; }
+		UIButton button = target.GetComponents<UIButton>().FirstOrDefault();
+		if (button != null && (!button.isEnabled || !button.enabled)) { output.WriteLine(name + " is disabled"); return; }
+		target.SendMessage(message, value);
+		Engine.Step(FrameTime);
+	}
+
+	static void Key(string arg)
+	{
+		string[] parts = arg.Split(' ');
+		float value = parts.Length > 1 ? Number(parts[1]) : 1;
+		if (parts[0] == "Escape") Input.SetKey(KeyCode.Escape, value > 0.5f);
+		else Input.SetAxis(parts[0], value);
+		Engine.Step(FrameTime);
+	}
+
+	/// <summary>Drags the visible scroll list so that item n is centred: the grid lays the items out itemDist apart.</summary>
+	static void Scroll(int n)
+	{
+		MyScrollView list = Active().Select(g => g.GetComponent<MyScrollView>()).LastOrDefault(s => s != null && s.scrollItems.Length > 0);
+		if (list == null) { output.WriteLine("no scroll list on the screen"); return; }
+		if (n < 0 || n >= list.scrollItems.Length) { output.WriteLine("the list has items 0 to " + (list.scrollItems.Length - 1)); return; }
+		for (int i = 0; i < list.scrollItems.Length; i++)
+			list.scrollItems[i].transform.localPosition = list.scrollDirct == 0 ? new Vector3(i * list.itemDist, 0, 0) : new Vector3(0, -i * list.itemDist, 0);
+		Camera cam = list.myCamera;
+		Vector3 middle = list.MiddleObj != null ? cam.WorldToScreenPoint(list.MiddleObj.transform.position) : new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0);
+		Vector3 item = cam.WorldToScreenPoint(list.scrollItems[n].transform.position);
+		Vector3 offset = cam.ScreenToWorldPoint(middle) - cam.ScreenToWorldPoint(item);
+		Transform grid = list.scrollItems[n].transform.parent;
+		grid.position += list.scrollDirct == 0 ? new Vector3(offset.x, 0, 0) : new Vector3(0, offset.y, 0);
+		Engine.Step(FrameTime);
+	}
+
+	/// <summary>Prints the active labels with their text and the active, enabled buttons.</summary>
+	static void Screen()
+	{
+		foreach (GameObject g in Active())
+		{
+			foreach (UILabel label in g.GetComponents<UILabel>())
+				if (label.enabled) output.WriteLine("label " + g.name + ": " + label.text.Replace("\n", "\\n"));
+			foreach (UIButton button in g.GetComponents<UIButton>())
+				if (button.enabled && button.isEnabled) output.WriteLine("button " + g.name);
+			foreach (GUIText text in g.GetComponents<GUIText>())
+				if (text.enabled) output.WriteLine("text " + g.name + ": " + text.text);
+		}
+	}
+}

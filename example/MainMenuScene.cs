@@ -1,0 +1,13 @@
+using UnityEngine;
+
+// The main menu scene: the objects it holds at its root, and the values its components need.
+public static class MainMenuScene
+{
+	public static void Build()
+	{
+	}
+
+	public static void RegisterData()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public enum CurrentRoad
+{
+	Left,
+	Mid,
+	Right
+}

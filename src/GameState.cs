@@ -1,0 +1,10 @@
+public enum GameState
+{
+	HomePage,
+	CareerUI,
+	QuickStart,
+	SelectMoto,
+	Play,
+	Pause,
+	UnitTest
+}

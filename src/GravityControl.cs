@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GravityControl : MonoBehaviour
+{
+	public static GravityControl instance;
+	public float inputRatio;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}

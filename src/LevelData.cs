@@ -1,0 +1,47 @@
+// The 40 career levels: eight on each of the five tracks, the race types in turn (1 Normal, 2 KnockOut, 3 TimeTrail).
+public class LevelData
+{
+	public static LevelInfo[] levels = new LevelInfo[]
+	{
+		new LevelInfo(1, 0, 1, 1000),
+		new LevelInfo(2, 0, 2, 1250),
+		new LevelInfo(3, 0, 3, 1500),
+		new LevelInfo(4, 0, 1, 1750),
+		new LevelInfo(5, 0, 2, 2000),
+		new LevelInfo(6, 0, 3, 2250),
+		new LevelInfo(7, 0, 1, 2500),
+		new LevelInfo(8, 0, 2, 2750),
+		new LevelInfo(9, 1, 3, 3000),
+		new LevelInfo(10, 1, 1, 3250),
+		new LevelInfo(11, 1, 2, 3500),
+		new LevelInfo(12, 1, 3, 3750),
+		new LevelInfo(13, 1, 1, 4000),
+		new LevelInfo(14, 1, 2, 4250),
+		new LevelInfo(15, 1, 3, 4500),
+		new LevelInfo(16, 1, 1, 4750),
+		new LevelInfo(17, 2, 2, 5000),
+		new LevelInfo(18, 2, 3, 5250),
+		new LevelInfo(19, 2, 1, 5500),
+		new LevelInfo(20, 2, 2, 5750),
+		new LevelInfo(21, 2, 3, 6000),
+		new LevelInfo(22, 2, 1, 6250),
+		new LevelInfo(23, 2, 2, 6500),
+		new LevelInfo(24, 2, 3, 6750),
+		new LevelInfo(25, 3, 1, 7000),
+		new LevelInfo(26, 3, 2, 7250),
+		new LevelInfo(27, 3, 3, 7500),
+		new LevelInfo(28, 3, 1, 7750),
+		new LevelInfo(29, 3, 2, 8000),
+		new LevelInfo(30, 3, 3, 8250),
+		new LevelInfo(31, 3, 1, 8500),
+		new LevelInfo(32, 3, 2, 8750),
+		new LevelInfo(33, 4, 3, 9000),
+		new LevelInfo(34, 4, 1, 9250),
+		new LevelInfo(35, 4, 2, 9500),
+		new LevelInfo(36, 4, 3, 9750),
+		new LevelInfo(37, 4, 1, 10000),
+		new LevelInfo(38, 4, 2, 10250),
+		new LevelInfo(39, 4, 3, 10500),
+		new LevelInfo(40, 4, 1, 10750)
+	};
+}

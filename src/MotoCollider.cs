@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MotoCollider : MonoBehaviour
+{
+	public MotorController motoCtrl;
+	public bool isInCollision;
+}

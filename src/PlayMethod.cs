@@ -1,0 +1,6 @@
+public enum PlayMethod
+{
+	Normal = 1,
+	KnockOut = 2,
+	TimeTrail = 3
+}

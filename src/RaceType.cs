@@ -1,0 +1,6 @@
+public enum RaceType
+{
+	Normal,
+	QuickRace,
+	QuickStart = QuickRace
+}

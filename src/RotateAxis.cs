@@ -1,0 +1,6 @@
+public enum RotateAxis
+{
+	x,
+	y,
+	z
+}

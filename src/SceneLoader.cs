@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SceneLoader : MonoBehaviour
+{
+	public static Biker[] aiInfo = new Biker[6];
+}

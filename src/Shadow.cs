@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Shadow : MonoBehaviour
+{
+	public static Shadow instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIControlInPlay : MonoBehaviour
+{
+	public static UIControlInPlay instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}
