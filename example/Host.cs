@@ -30,6 +30,8 @@ public static class Host
 		Engine.RegisterScene(Racing, RacingScene.Build);
 		MainMenuScene.RegisterData();
 		RacingScene.RegisterData();
+		PhoneData.RegisterData();
+		SceneDecor.RegisterData();
 		Engine.LoadScene(MainMenu);
 		Engine.Step(FrameTime);
 	}

@@ -5,6 +5,7 @@ public static class MainMenuScene
 {
 	public static void Build()
 	{
+		SceneDecor.AddToMainMenu();
 	}
 
 	public static void RegisterData()

@@ -5,6 +5,7 @@ public static class RacingScene
 {
 	public static void Build()
 	{
+		SceneDecor.AddToRacing();
 	}
 
 	public static void RegisterData()

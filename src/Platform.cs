@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Platform
 {
-	public static bool hasWaitFakeLoadingOver;
+	public static bool hasWaitFakeLoadingOver { get { return Loading.hasGet100; } }
 	public static string[] notification = new string[] { "", "" };
 
 	public static bool callBilling(int index) { return true; }

@@ -28,6 +28,8 @@ public class UIPublic : MonoBehaviour
         instance = this;
         UIEventListener.Get(btAchievement.gameObject).onClick = achievement;
         UIEventListener.Get(btBack.gameObject).onClick = back;
+        UIEventListener.Get(btGold.gameObject).onClick = buyGold;
+        UIEventListener.Get(btMoney.gameObject).onClick = buyMoney;
     }
 
     void OnDestroy()
