@@ -250,34 +250,42 @@ namespace UnityEngine
 
 		static IEnumerable<FieldInfo> Fields(Type type)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			for (Type t = type; t != null && t != typeof(object) && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					yield return f;
 		}
 
-		static void FillPlaceholders(Component c)
+		static void FillPlaceholders(Component c) { FillPlaceholders(c, c); }
+
+		static void FillPlaceholders(object target, Component c)
 		{
 			if (placeholderDepth > 6) return;
 			placeholderDepth++;
 			try
 			{
-				foreach (FieldInfo f in Fields(c.GetType()))
+				foreach (FieldInfo f in Fields(target.GetType()))
 				{
 					if (!Serialized(f)) continue;
-					object value = f.GetValue(c);
+					object value = f.GetValue(target);
 					Type ft = f.FieldType;
-					if (ft == typeof(string)) { if (value == null) f.SetValue(c, ""); continue; }
+					if (ft == typeof(string)) { if (value == null) f.SetValue(target, ""); continue; }
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
 						Array array = (Array)value;
-						if (array == null) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+						if (array == null) { f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 						for (int i = 0; i < array.Length; i++)
 							if (Object.Dead((Object)array.GetValue(i))) array.SetValue(Placeholder(c, ft.GetElementType(), f.Name + i), i);
 						continue;
 					}
-					if (ft.IsArray) { if (value == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(c, Activator.CreateInstance(ft)); continue; }
-					if (typeof(Object).IsAssignableFrom(ft) && Object.Dead((Object)value)) f.SetValue(c, Placeholder(c, ft, f.Name));
+					if (ft.IsArray) { if (value == null) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(target, Activator.CreateInstance(ft)); continue; }
+					if (typeof(Object).IsAssignableFrom(ft)) { if (Object.Dead((Object)value)) f.SetValue(target, Placeholder(c, ft, f.Name)); continue; }
+					if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						// A serializable class field is made by the engine, and its references filled like the component's.
+						if (value == null) f.SetValue(target, value = Activator.CreateInstance(ft));
+						FillPlaceholders(value, c);
+					}
 				}
 			}
 			finally { placeholderDepth--; }
