@@ -21,6 +21,7 @@ public static class Host
 		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
 		JavaSide.Reset();
+		Debug.entries.Clear();
 		output = writer;
 		Debug.logged -= Print;
 		Debug.logged += Print;
