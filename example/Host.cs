@@ -67,8 +67,8 @@ public static class Host
 		switch (words[0])
 		{
 			case "tap": Notify(arg, "OnClick", null); break;
-			case "press": Notify(arg, "OnPress", true); break;
-			case "release": Notify(arg, "OnPress", false); break;
+			case "press": Press(arg, true); break;
+			case "release": Press(arg, false); break;
 			case "key": Key(arg); break;
 			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); Engine.Step(FrameTime); break;
 			case "scroll": Scroll((int)Number(arg)); break;
@@ -102,6 +102,32 @@ public static class Host
 		if (button != null && (!button.isEnabled || !button.enabled)) { output.WriteLine(name + " is disabled"); return; }
 		target.SendMessage(message, value);
 		Engine.Step(FrameTime);
+	}
+
+	/// <summary>On the phone, objects that read Input's touches get a finger: on a GUITexture Button at its place,
+	/// dragging sideways on the garage's turntable; others get NGUI's onPress.</summary>
+	static void Press(string name, bool down)
+	{
+		GameObject target = Active().LastOrDefault(g => g.name == name);
+		bool button = target != null && target.GetComponents<Button>().Any();
+		if (Application.platform != RuntimePlatform.Android || target == null || !(button || target.GetComponents<MotoShowPlatform>().Any()))
+		{
+			Notify(name, "OnPress", down);
+			return;
+		}
+		Touch touch = new Touch();
+		if (button)
+		{
+			Rect inset = target.GetComponent<GUITexture>().pixelInset;
+			Vector3 p = target.transform.position;
+			touch.position = new Vector2(p.x * UnityEngine.Screen.width + inset.x + inset.width / 2, p.y * UnityEngine.Screen.height + inset.y + inset.height / 2);
+		}
+		else touch.deltaPosition = new Vector2(-20, 0);
+		touch.phase = !down ? TouchPhase.Ended : button ? TouchPhase.Began : TouchPhase.Moved;
+		Input.SetTouches(touch);
+		Engine.Step(FrameTime);
+		if (!down) Input.SetTouches();
+		else if (button) { touch.phase = TouchPhase.Stationary; Input.SetTouches(touch); }
 	}
 
 	static void Key(string arg)

@@ -333,6 +333,19 @@ public class CytarenSdk : MonoBehaviour
 	private void InitPay ()
 	{
 		Debug.Log ("Start InitSDK!");
+
+		if (Application.platform != RuntimePlatform.Android) {
+			return;
+		}
+
+		GameObject listener = new GameObject ("SDKUnityCallbackListener");
+		listener.AddComponent<SDKUnityCallbackListener> ();
+		DontDestroyOnLoad (listener);
+
+		SDKUnityCallbackListener.InitSuccess += InitPaySucess;
+		SDKUnityCallbackListener.OnPaySuccess += OnPaySuccess;
+
+		SDKUnityCore.init ("{\"" + SDKUnityProtocolKeys.APP_ID + "\":\"" + UCAppId + "\",\"" + SDKUnityProtocolKeys.APP_NAME + "\":\"" + UCAppName + "\"}");
 	}
 
 	public void InitPaySucess ()
@@ -414,7 +427,8 @@ public class CytarenSdk : MonoBehaviour
 	
 	public void PayFor (string _pId)
 	{
-	 }
+		SDKUnityCore.pay ("{\"" + SDKUnityProtocolKeys.APP_ID + "\":\"" + UCAppId + "\",\"" + SDKUnityProtocolKeys.PRODUCT_ID + "\":\"" + _pId + "\"}");
+	}
 	
 	public void ReleaseSdk ()
 	{
@@ -429,7 +443,8 @@ public class CytarenSdk : MonoBehaviour
 		}
 		
 		CreateInterstitialAd ();
-
+		LoadInterstitialAd ();
+		CreateBannerAd ();
 
 	}
 	

@@ -14,6 +14,7 @@ public class Game : IDisposable
 
 	public Game(bool android = false)
 	{
+		CytarenSdk.IsAdInitDone = false;
 		Host.Setup(output, android, save);
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for the engine's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaRunnable):
-// the phone's Java classes are played by C# handlers registered in JavaSide.
+// the phone's Java classes (the activity, toasts, the payment SDK, the game's own Platform class) are played by C# handlers registered in JavaSide.
 using System;
 using System.Collections.Generic;
 
@@ -52,6 +52,7 @@ namespace UnityEngine
 			DefineUnityPlayer();
 			DefineToast();
 			DefinePaymentSdk();
+			DefinePlatform();
 		}
 
 		internal static object CallStatic(string className, string member, object[] args)
@@ -129,6 +130,30 @@ namespace UnityEngine
 				if (member == "exitSDK")
 				{
 					Debug.Log("Payment SDK: exit");
+					return null;
+				}
+				return NoSuchMember;
+			});
+		}
+
+		// The game's own Java side that its Platform class calls: each call prints what the phone would do.
+		static void DefinePlatform()
+		{
+			Define("com.game.platform.Platform", (member, args) =>
+			{
+				if (member == "setNotification")
+				{
+					Debug.Log("Notification scheduled: id " + args[0] + ", " + ((bool)args[1] ? "on" : "off") + ", in " + (long)args[2] / 1000 + " s: " + args[4]);
+					return null;
+				}
+				if (member == "rating")
+				{
+					Debug.Log("Rating: the store's page opened");
+					return null;
+				}
+				if (member == "setDailyBonusDay")
+				{
+					Debug.Log("Daily bonus day set: " + args[0]);
 					return null;
 				}
 				return NoSuchMember;
