@@ -116,7 +116,7 @@ public static class Host
 	/// <summary>Drags the visible scroll list so that item n is centred: the grid lays the items out itemDist apart.</summary>
 	static void Scroll(int n)
 	{
-		MyScrollView list = Active().Select(g => g.GetComponent<MyScrollView>()).LastOrDefault(s => s != null && s.scrollItems.Length > 0);
+		MyScrollView list = Active().SelectMany(g => g.GetComponents<MyScrollView>()).LastOrDefault(s => s.scrollItems.Length > 0);
 		if (list == null) { output.WriteLine("no scroll list on the screen"); return; }
 		if (n < 0 || n >= list.scrollItems.Length) { output.WriteLine("the list has items 0 to " + (list.scrollItems.Length - 1)); return; }
 		for (int i = 0; i < list.scrollItems.Length; i++)

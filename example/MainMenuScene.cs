@@ -3,12 +3,71 @@ using UnityEngine;
 // The main menu scene: the objects it holds at its root, and the values its components need.
 public static class MainMenuScene
 {
+	static readonly string[] trackNames = { "Mountain City", "AGT City", "Indiana City", "Brazil City", "Malaysia City" };
+	static readonly string[] hintTexts = { "Tap Career", "Choose the first city", "Tap Start", "Hold the speed button",
+		"Upgrade your moto", "Next moto", "Buy the second moto", "Brake!" };
+
+	static Transform Child(string name, Transform parent)
+	{
+		Transform t = new GameObject(name).transform;
+		t.parent = parent;
+		return t;
+	}
+
 	public static void Build()
 	{
+		// The UI: root > camera (1 unit = 1 pixel) > anchor > panel > the screens' holder.
+		Transform root = new GameObject("UIRoot", typeof(UIRoot)).transform;
+		Camera camera = Child("Camera", root).gameObject.AddComponent<Camera>();
+		camera.orthographic = true;
+		camera.orthographicSize = Screen.height / 2;
+		Child("UIControlInMainMenu", Child("Panel", Child("Anchor", camera.transform))).gameObject.AddComponent<UIControlInMainMenu>();
+
+		new GameObject("MotoShowPlatform", typeof(MotoShowPlatform));
+		new GameObject("MotoShowManager", typeof(MotoShowManager));
+		new GameObject("AudioController", typeof(AudioController));
+		new GameObject("DailyTimeManger", typeof(DailyTimeManger));
+		new GameObject("TurtorialManager", typeof(TurtorialManager));
+		new GameObject("Timer", typeof(Timer));
+		new GameObject("CytarenSdk", typeof(CytarenSdk));
+		new GameObject("MainMenuGameControl", typeof(MainMenuGameControl));
+		new GameObject("UIStart", typeof(UIStart));
+		new GameObject("FakeLoading", typeof(FakeLoading));
 		SceneDecor.AddToMainMenu();
 	}
 
 	public static void RegisterData()
 	{
+		Engine.RegisterSceneData<MainMenuGameControl>(c =>
+		{
+			c.thisRoot = Object.FindObjectOfType<UIRoot>();
+			c.garage.motoShowPlatform = GameObject.Find("MotoShowPlatform").transform;
+		});
+		Engine.RegisterSceneData<MyScrollView>(s => s.itemDist = 200);
+		// The quick-race list: one item a track, in a grid on the list's panel.
+		Engine.RegisterSceneData<UIQuickStart>(q =>
+		{
+			Transform grid = Child("grid", q.myscrollview.scrollPlane.transform);
+			q.myscrollview.scrollItems = new GameObject[trackNames.Length];
+			for (int i = 0; i < trackNames.Length; i++)
+			{
+				q.btTrack[i].transform.parent = grid;
+				q.btTrack[i].AddComponent<UILabel>().text = trackNames[i];
+				q.myscrollview.scrollItems[i] = q.btTrack[i];
+			}
+		});
+		Engine.RegisterSceneData<UIGold>(g => g.goldValue = new int[] { 20, 60, 130, 280, 600, 1300 });
+		Engine.RegisterSceneData<UIMoney>(m => m.moneyValue = new int[] { 5000, 15000, 35000, 80000, 180000, 400000 });
+		Engine.RegisterSceneData<UISetting>(s =>
+		{
+			s.onLocalPos = new Vector3(30, 0, 0);
+			s.offLocalPos = new Vector3(-30, 0, 0);
+		});
+		Engine.RegisterSceneData<UISelectMoto>(s => s.highLightMoveSpeed = 2);
+		Engine.RegisterSceneData<MotoShowPart>(p => p.rendersObj = new GameObject[1]);
+		Engine.RegisterSceneData<TurtorialManager>(t =>
+		{
+			for (int i = 0; i < hintTexts.Length; i++) t.hints[i].AddComponent<UILabel>().text = hintTexts[i];
+		});
 	}
 }

@@ -1,6 +1,6 @@
 public class GlobalData
 {
-	public static GameState gameState = GameState.HomePage;
+	public static GameState gameState = GameState.Play;
 	
 	public static int currentTrackID = 0;
 	public static RaceType currentRaceType = RaceType.Normal;

@@ -353,6 +353,7 @@ public class UICareerMode : MonoBehaviour {
 		TurtorialManager.instance.onHintFirstCity();
 
         lastUnlockIndex =getLastUnlockLevelindex();
+        centerCurrentLevel();
 
         Invoke("SetCenterItem", Time.deltaTime);
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 
+// The menu's UI panel: its transform holds the screens; the flags tell which overlay is shown.
 public class UIControlInMainMenu : MonoBehaviour
 {
 	public static UIControlInMainMenu instance;
@@ -16,5 +17,11 @@ public class UIControlInMainMenu : MonoBehaviour
 		instance = this;
 	}
 
-	public void hideExit() { }
+	public void hideExit()
+	{
+		if(UIExit.instance != null)
+		{
+			UIExit.instance.hide();
+		}
+	}
 }

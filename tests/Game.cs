@@ -14,6 +14,8 @@ public class Game : IDisposable
 
 	public Game(bool android = false)
 	{
+		// The menu's statics as a fresh launch has them.
+		UIStart.IsfirstEnter = true; GlobalData.gameState = GameState.Play; Loading.hasGet100 = false; Loading.progress = 0; CytarenSdk.IsAdInitDone = false;
 		Host.Setup(output, android, save);
 	}
 
