@@ -140,14 +140,12 @@ public static class Host
 		Engine.Step(FrameTime);
 	}
 
-	/// <summary>Drags the visible scroll list so that item n is centred: the grid lays the items out itemDist apart.</summary>
+	/// <summary>Drags the visible scroll list so that item n is centred (the scene's grid lays the items out itemDist apart).</summary>
 	static void Scroll(int n)
 	{
 		MyScrollView list = Active().SelectMany(g => g.GetComponents<MyScrollView>()).LastOrDefault(s => s.scrollItems.Length > 0);
 		if (list == null) { output.WriteLine("no scroll list on the screen"); return; }
 		if (n < 0 || n >= list.scrollItems.Length) { output.WriteLine("the list has items 0 to " + (list.scrollItems.Length - 1)); return; }
-		for (int i = 0; i < list.scrollItems.Length; i++)
-			list.scrollItems[i].transform.localPosition = list.scrollDirct == 0 ? new Vector3(i * list.itemDist, 0, 0) : new Vector3(0, -i * list.itemDist, 0);
 		Camera cam = list.myCamera;
 		Vector3 middle = list.MiddleObj != null ? cam.WorldToScreenPoint(list.MiddleObj.transform.position) : new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0);
 		Vector3 item = cam.WorldToScreenPoint(list.scrollItems[n].transform.position);

@@ -3,7 +3,7 @@ using UnityEngine;
 // The main menu scene: the objects it holds at its root, and the values its components need.
 public static class MainMenuScene
 {
-	static readonly string[] trackNames = { "Mountain City", "AGT City", "Indiana City", "Brazil City", "Malaysia City" };
+	static readonly string[] trackNames = { "Dubai", "Mountain", "Indonesia", "Germany", "Brazil" };
 	static readonly string[] hintTexts = { "Tap Career", "Choose the first city", "Tap Start", "Hold the speed button",
 		"Upgrade your moto", "Next moto", "Buy the second moto", "Brake!" };
 
@@ -32,7 +32,10 @@ public static class MainMenuScene
 		new GameObject("CytarenSdk", typeof(CytarenSdk));
 		new GameObject("MainMenuGameControl", typeof(MainMenuGameControl));
 		new GameObject("UIStart", typeof(UIStart));
-		new GameObject("FakeLoading", typeof(FakeLoading));
+		// The menu's loading bar has no race description.
+		FakeLoading loading = new GameObject("FakeLoading").AddComponent<FakeLoading>();
+		Object.Destroy(loading.description.gameObject);
+		loading.description = null;
 		SceneDecor.AddToMainMenu();
 	}
 
@@ -43,11 +46,15 @@ public static class MainMenuScene
 			c.thisRoot = Object.FindObjectOfType<UIRoot>();
 			c.garage.motoShowPlatform = GameObject.Find("MotoShowPlatform").transform;
 		});
+		// The lists: items a grid cell apart, and the list's scaling at the same spacing.
 		Engine.RegisterSceneData<MyScrollView>(s => s.itemDist = 200);
+		Engine.RegisterSceneData<UICareerMode>(c => c.grid.gameObject.AddComponent<UIGrid>());
+		Engine.RegisterSceneData<UIStart>(u => u.TapToStart.AddComponent<UILabel>().text = "Tap to start");
 		// The quick-race list: one item a track, in a grid on the list's panel.
 		Engine.RegisterSceneData<UIQuickStart>(q =>
 		{
 			Transform grid = Child("grid", q.myscrollview.scrollPlane.transform);
+			grid.gameObject.AddComponent<UIGrid>();
 			q.myscrollview.scrollItems = new GameObject[trackNames.Length];
 			for (int i = 0; i < trackNames.Length; i++)
 			{

@@ -11,8 +11,13 @@ public class UICenterOnChild : MonoBehaviour
 		get { return mCenteredObject; }
 	}
 
+	// Moves the list (this object) so that the target stands at the list's centre, its parent's origin.
 	public void CenterOn(Transform target)
 	{
 		mCenteredObject = (target != null) ? target.gameObject : null;
+		if (target != null && transform.parent != null)
+		{
+			transform.position += transform.parent.position - target.position;
+		}
 	}
 }
