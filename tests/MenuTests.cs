@@ -147,7 +147,7 @@ public class MenuTests
 			GameData.setIsMotoBuy(1, true);
 			game.Do(home);
 			string shown = game.Do("tap btQuickGame", "screen");
-			Assert.Contains("label btTrack4: Malaysia City", shown);
+			Assert.Contains("label btTrack4: Brazil", shown);
 			game.Do("scroll 3", "tap NextBtn", "wait 0.1");
 			Assert.Equal("Racing", Application.loadedLevelName);
 			Assert.Equal(3, GlobalData.currentTrackID);
