@@ -29,9 +29,9 @@ public class Platform
 		}
 	}
 
-	public static void setNotification (int id, bool isOn, long delay, string title, string text)
+	public static void setNotification (int id, bool isRepeating, long delay, string title, string text)
 	{
-		callPhone ("setNotification", id, isOn, delay, title, text);
+		callPhone ("setNotification", id, isRepeating, delay, title, text);
 	}
 
 	public static void rating ()

@@ -121,8 +121,8 @@ public class PhoneTests
 				Have<UIDailyBonus>();
 				Have<UIExit>();
 				string printed = game.Do("tap btGet0", "tap btYes");
-				Assert.Equal(on, printed.Contains("Notification scheduled: id 1, on, in 0 s: " + Platform.notification[0]));
-				Assert.Equal(on, printed.Contains("Notification scheduled: id 2, off, in 259200 s: " + Platform.notification[1]));
+				Assert.Equal(on, printed.Contains("Notification scheduled: id 1, every day, in 0 s: " + Platform.notification[0]));
+				Assert.Equal(on, printed.Contains("Notification scheduled: id 2, once, in 259200 s: " + Platform.notification[1]));
 				Assert.True(Engine.quitting);
 				Assert.Empty(game.Exceptions());
 			}

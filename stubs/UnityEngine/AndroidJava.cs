@@ -143,7 +143,7 @@ namespace UnityEngine
 			{
 				if (member == "setNotification")
 				{
-					Debug.Log("Notification scheduled: id " + args[0] + ", " + ((bool)args[1] ? "on" : "off") + ", in " + (long)args[2] / 1000 + " s: " + args[4]);
+					Debug.Log("Notification scheduled: id " + args[0] + ", " + ((bool)args[1] ? "every day" : "once") + ", in " + (long)args[2] / 1000 + " s: " + args[4]);
 					return null;
 				}
 				if (member == "rating")
