@@ -9,4 +9,15 @@ public class GravityControl : MonoBehaviour
 	{
 		instance = this;
 	}
+
+	void OnDestroy()
+	{
+		instance = null;
+	}
+
+	// the phone's tilt to the side; GameController.gravityControlCurve turns it into steering
+	void Update()
+	{
+		inputRatio = Mathf.Clamp(Input.acceleration.x, -1, 1);
+	}
 }

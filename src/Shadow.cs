@@ -8,4 +8,18 @@ public class Shadow : MonoBehaviour
 	{
 		instance = this;
 	}
+
+	void OnDestroy()
+	{
+		instance = null;
+	}
+
+	// lies on the road under the player's moto
+	void LateUpdate()
+	{
+		if(GameController.instance.playerMoto != null)
+		{
+			transform.position = GameController.instance.playerMoto.transform.position;
+		}
+	}
 }
