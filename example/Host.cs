@@ -21,6 +21,7 @@ public static class Host
 		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
 		JavaSide.Reset();
+		Debug.entries.Clear();
 		output = writer;
 		Debug.logged -= Print;
 		Debug.logged += Print;
@@ -67,8 +68,8 @@ public static class Host
 		switch (words[0])
 		{
 			case "tap": Notify(arg, "OnClick", null); break;
-			case "press": Notify(arg, "OnPress", true); break;
-			case "release": Notify(arg, "OnPress", false); break;
+			case "press": Press(arg, true); break;
+			case "release": Press(arg, false); break;
 			case "key": Key(arg); break;
 			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); Engine.Step(FrameTime); break;
 			case "scroll": Scroll((int)Number(arg)); break;
@@ -104,6 +105,32 @@ public static class Host
 		Engine.Step(FrameTime);
 	}
 
+	/// <summary>On the phone, objects that read Input's touches get a finger: on a GUITexture Button at its place,
+	/// dragging sideways on the garage's turntable; others get NGUI's onPress.</summary>
+	static void Press(string name, bool down)
+	{
+		GameObject target = Active().LastOrDefault(g => g.name == name);
+		bool button = target != null && target.GetComponents<Button>().Any();
+		if (Application.platform != RuntimePlatform.Android || target == null || !(button || target.GetComponents<MotoShowPlatform>().Any()))
+		{
+			Notify(name, "OnPress", down);
+			return;
+		}
+		Touch touch = new Touch();
+		if (button)
+		{
+			Rect inset = target.GetComponent<GUITexture>().pixelInset;
+			Vector3 p = target.transform.position;
+			touch.position = new Vector2(p.x * UnityEngine.Screen.width + inset.x + inset.width / 2, p.y * UnityEngine.Screen.height + inset.y + inset.height / 2);
+		}
+		else touch.deltaPosition = new Vector2(-20, 0);
+		touch.phase = !down ? TouchPhase.Ended : button ? TouchPhase.Began : TouchPhase.Moved;
+		Input.SetTouches(touch);
+		Engine.Step(FrameTime);
+		if (!down) Input.SetTouches();
+		else if (button) { touch.phase = TouchPhase.Stationary; Input.SetTouches(touch); }
+	}
+
 	static void Key(string arg)
 	{
 		string[] parts = arg.Split(' ');
@@ -113,14 +140,12 @@ public static class Host
 		Engine.Step(FrameTime);
 	}
 
-	/// <summary>Drags the visible scroll list so that item n is centred: the grid lays the items out itemDist apart.</summary>
+	/// <summary>Drags the visible scroll list so that item n is centred (the scene's grid lays the items out itemDist apart).</summary>
 	static void Scroll(int n)
 	{
-		MyScrollView list = Active().Select(g => g.GetComponent<MyScrollView>()).LastOrDefault(s => s != null && s.scrollItems.Length > 0);
+		MyScrollView list = Active().SelectMany(g => g.GetComponents<MyScrollView>()).LastOrDefault(s => s.scrollItems.Length > 0);
 		if (list == null) { output.WriteLine("no scroll list on the screen"); return; }
 		if (n < 0 || n >= list.scrollItems.Length) { output.WriteLine("the list has items 0 to " + (list.scrollItems.Length - 1)); return; }
-		for (int i = 0; i < list.scrollItems.Length; i++)
-			list.scrollItems[i].transform.localPosition = list.scrollDirct == 0 ? new Vector3(i * list.itemDist, 0, 0) : new Vector3(0, -i * list.itemDist, 0);
 		Camera cam = list.myCamera;
 		Vector3 middle = list.MiddleObj != null ? cam.WorldToScreenPoint(list.MiddleObj.transform.position) : new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0);
 		Vector3 item = cam.WorldToScreenPoint(list.scrollItems[n].transform.position);
