@@ -16,8 +16,9 @@ public static class RacingScene
 		new GameObject("GravityControl", typeof(GravityControl));
 		new GameObject("TurtorialManager", typeof(TurtorialManager));
 		new GameObject("Shadow", typeof(Shadow));
-		new GameObject("SceneLoader", typeof(SceneLoader));
 		new GameObject("GameController", typeof(GameController));
+		// the loader builds the race as it wakes: the controller and the screens are there before it
+		new GameObject("SceneLoader", typeof(SceneLoader));
 		SceneDecor.AddToRacing();
 	}
 

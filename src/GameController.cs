@@ -38,31 +38,22 @@ public class GameController : MonoBehaviour
 	int passedCheckPoint;
 	int shownLaps;
 	bool isCameraControl = true;
-	Transform cameraTransform;
 
 	void Awake()
 	{
 		instance = this;
-	}
-
-	void OnDestroy()
-	{
-		instance = null;
-	}
-
-	void Start()
-	{
 		// a quick race rides the one lap UIQuickStart sets; a career race rides two
 		if(GlobalData.currentRaceType == RaceType.Normal)
 		{
 			GlobalData.laps = 2;
 			difficulty = (GlobalData.currentLevel.levelID - 1) / 14 + 1;
 		}
-		cameraTransform = Camera.main.transform;
-		SceneLoader.instance.load();
 		initRaceData();
-		UIPlay.instance.init();
-		UIBikerShow.instance.init();
+	}
+
+	void OnDestroy()
+	{
+		instance = null;
 	}
 
 	void initRaceData()
@@ -242,6 +233,10 @@ public class GameController : MonoBehaviour
 		hasComplete = true;
 		startRace = false;
 		isDetectSpeed = false;
+		for(int i = 0; i < 6; i++)
+		{
+			motoCtrl[i].rigidbody.velocity = Vector3.zero;
+		}
 		UIPlay.instance.hide();
 		AudioController.instance.stopAll();
 		FXManager.instance.stopAll();
@@ -291,7 +286,7 @@ public class GameController : MonoBehaviour
 	public void disableCameraControl(Transform target)
 	{
 		isCameraControl = false;
-		cameraTransform.LookAt(target);
+		Camera.main.transform.LookAt(target);
 		UIPlay.instance.setToBlackScreen();
 	}
 
@@ -302,10 +297,11 @@ public class GameController : MonoBehaviour
 
 	void LateUpdate()
 	{
-		// behind and above the player; the view button, held, takes the rider's own view
-		if(isCameraControl && playerMoto != null)
+		// during the race: behind and above the player; the view button, held, takes the rider's own view
+		if(startRace && !hasComplete && isCameraControl)
 		{
 			Transform player = playerMoto.transform;
+			Transform cameraTransform = Camera.main.transform;
 			cameraTransform.position = player.TransformPoint(isSwitchVision ? new Vector3(0, 1.5f, 0.5f) : new Vector3(0, 3, -7));
 			cameraTransform.rotation = player.rotation;
 		}

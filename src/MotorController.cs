@@ -112,7 +112,6 @@ public class MotorController : MonoBehaviour
 	{
 		if(!GameController.instance.startRace)
 		{
-			myRigidbody.velocity = Vector3.zero;
 			return;
 		}
 		float dt = Time.deltaTime;

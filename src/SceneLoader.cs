@@ -8,6 +8,7 @@ public class SceneLoader : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		load();
 	}
 
 	void OnDestroy()
@@ -18,7 +19,7 @@ public class SceneLoader : MonoBehaviour
 	/// <summary>
 	/// The track's three lanes, then six motos on the grid between its first two waypoints (front row 0-2, back
 	/// row 3-5, one a lane): the player's chosen moto named "playerMoto", five AI riders on the same moto, a level
-	/// below, the same or above.
+	/// below, the same or above. Then the HUD finds the player and the riders are presented.
 	/// </summary>
 	public void load()
 	{
@@ -70,5 +71,7 @@ public class SceneLoader : MonoBehaviour
 			GameController.instance.motoCtrl[i] = motoCtrl;
 		}
 		GameController.instance.playerMoto = GameController.instance.motoCtrl[playerLoadID];
+		UIPlay.instance.init();
+		UIBikerShow.instance.init();
 	}
 }

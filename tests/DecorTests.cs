@@ -158,7 +158,9 @@ public class DecorTests
 	{
 		using (Game game = new Game())
 		{
-			new GameObject("GameController").AddComponent<GameController>().startRace = true;
+			GameController race = new GameObject("GameController").AddComponent<GameController>();
+			race.startRace = true;
+			race.enabled = false; // the race's flag only: with no riders built, the controller itself does not run
 			GameObject moto = new GameObject("moto");
 			GameObject freeze = new GameObject("freezeCol");
 			freeze.transform.parent = moto.transform;

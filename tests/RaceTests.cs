@@ -2,24 +2,23 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The race, started as the menu starts it: the save loaded, the race chosen, Loading.loadLevel("Racing").
+// The race, started from the menu as the player starts it.
 public class RaceTests
 {
+	// A career race of that level, or a quick race on the first track, from a save where they are open
+	// (the quick race opens with the second moto).
 	static Game Race(RaceType type, int level, bool android = false)
 	{
 		Game game = new Game(android);
-		GameData.loadData();
-		MotoData.init();
-		GlobalData.currentRaceType = type;
-		GlobalData.currentLevel = LevelData.levels[level - 1];
-		GlobalData.currentTrackID = GlobalData.currentLevel.trackID;
-		GlobalData.currentPlayMethod = type == RaceType.Normal ? (PlayMethod)GlobalData.currentLevel.raceType : PlayMethod.Normal;
-		GlobalData.laps = 1;
-		GlobalData.gameState = type == RaceType.Normal ? GameState.SelectMoto : GameState.QuickStart;
-		// the ad object lives in the menu scene and is kept across scenes
-		if (CytarenSdk.Instance == null) new GameObject("CytarenSdk").AddComponent<CytarenSdk>();
-		Loading.loadLevel("Racing");
-		Engine.Step(Host.FrameTime);
+		GameData.setIsMotoBuy(1, true);
+		game.Do("tap TapToStart", "wait 4");
+		if (type == RaceType.QuickRace) game.Do("tap btQuickGame", "scroll 0", "tap NextBtn");
+		else
+		{
+			GameData.setIsLevelUnlock(level, true);
+			game.Do("tap btCareer", "scroll " + (level - 1), "tap NextBtn", "tap btStart");
+		}
+		Assert.Equal(Host.Racing, Engine.loadedScene);
 		return game;
 	}
 
