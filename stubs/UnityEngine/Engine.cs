@@ -244,7 +244,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(HideInInspector), false) || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(HideInInspector), false) || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
 
@@ -280,7 +280,7 @@ namespace UnityEngine
 					if (ft.IsArray) { if (value == null) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(target, Activator.CreateInstance(ft)); continue; }
 					if (typeof(Object).IsAssignableFrom(ft)) { if (Object.Dead((Object)value)) f.SetValue(target, Placeholder(c, ft, f.Name)); continue; }
-					if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null)
+					if (ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
 					{
 						// A serializable class field is made by the engine, and its references filled like the component's.
 						if (value == null) f.SetValue(target, value = Activator.CreateInstance(ft));
