@@ -63,6 +63,27 @@ public static class MainMenuScene
 				q.myscrollview.scrollItems[i] = q.btTrack[i];
 			}
 		});
+		// A level's rank and cup stand on its rank badge; the lock icon reads "locked".
+		Engine.RegisterSceneData<UILevelItem>(i =>
+		{
+			i.rankNum.transform.parent = i.rankObj.transform;
+			i.cup.transform.parent = i.rankObj.transform;
+			i.lockIcon.AddComponent<UILabel>().text = "locked";
+		});
+		// The achievements: a row an achievement, in a grid that orders the rows by name.
+		Engine.RegisterSceneData<UIAchievement>(a =>
+		{
+			Transform grid = Child("grid", a.scroll);
+			grid.gameObject.AddComponent<UIGrid>().arrangement = UIGrid.Arrangement.Vertical;
+			for (int i = 0; i < a.item.Length; i++)
+			{
+				a.item[i].transform.parent = grid;
+				foreach (Component part in new Component[] { a.description[i], a.progressTXT[i], a.progress[i], a.bonusValueTXT[i], a.btGetBonus[i], a.lockIcon[i] })
+				{
+					part.transform.parent = a.item[i].transform;
+				}
+			}
+		});
 		Engine.RegisterSceneData<UIGold>(g => g.goldValue = new int[] { 20, 60, 130, 280, 600, 1300 });
 		Engine.RegisterSceneData<UIMoney>(m => m.moneyValue = new int[] { 5000, 15000, 35000, 80000, 180000, 400000 });
 		Engine.RegisterSceneData<UISetting>(s =>

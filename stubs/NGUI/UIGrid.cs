@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIGrid, which the scenes' lists hold: it lays its active children out in a row
-// (or a column), a cell apart, in the order of their names.
+// (or a column), a cell apart, in the order of their names, and keeps them in that order.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,6 +22,7 @@ public class UIGrid : MonoBehaviour
 		for (int i = 0; i < items.Count; i++)
 		{
 			items[i].localPosition = arrangement == Arrangement.Horizontal ? new Vector3(i * cellWidth, 0, 0) : new Vector3(0, -i * cellHeight, 0);
+			items[i].SetSiblingIndex(i);
 		}
 	}
 }

@@ -43,6 +43,14 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return Mathf.Abs(b) < 1e-8f ? 0 : a / b; }
 
+		public void SetSiblingIndex(int index)
+		{
+			List<Transform> siblings = parentTransform != null ? parentTransform.children : null;
+			if (siblings == null) return;
+			siblings.Remove(this);
+			siblings.Insert(Mathf.Clamp(index, 0, siblings.Count), this);
+		}
+
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
