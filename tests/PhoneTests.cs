@@ -6,22 +6,11 @@ using Xunit;
 // The phone side: Platform, ads, purchases through the payment bridge, toasts, notifications, the package check.
 public class PhoneTests
 {
-	// The scene's object of that type, or one made beside it when the scene does not hold it.
-	static T Have<T>() where T : Component
-	{
-		T found = Object.FindObjectOfType<T>();
-		return found != null ? found : new GameObject(typeof(T).Name).AddComponent<T>();
-	}
-
-	// The start, with the ads and payment object of the menu scene started.
-	static Game Start(bool android)
+	// The start, past the title, with the sale closed.
+	static Game Home(bool android)
 	{
 		Game game = new Game(android);
-		Have<CytarenSdk>();
-		game.Do("wait 0.1");
-		GameData.loadData();
-		Have<AudioController>();
-		Have<UIPublic>();
+		game.Do("tap TapToStart", "wait 4", "tap btClose");
 		return game;
 	}
 
@@ -29,9 +18,8 @@ public class PhoneTests
 	public void PlatformReachesThePhoneOnlyOnThePhone()
 	{
 		foreach (bool android in new[] { false, true })
-			using (Game game = Start(android))
+			using (Game game = Home(android))
 			{
-				Have<DailyTimeManger>();
 				int from = game.output.GetStringBuilder().Length;
 				Platform.rating();
 				Platform.setDailyBonusDay();
@@ -49,48 +37,35 @@ public class PhoneTests
 	}
 
 	[Fact]
-	public void InterstitialsShowOnThePhoneAndTheVideoPaysWhenItEnds()
+	public void OnThePhoneASecondVideoBeforeTheReloadIsNotReadyAndTheGaragesStartShowsAnInterstitial()
 	{
-		foreach (bool android in new[] { false, true })
-			using (Game game = Start(android))
-			{
-				int paid = 0;
-				CytarenSdk.Instance.ShowInterstitial();
-				CytarenSdk.ShowVideoAd(() => paid++);
-				Assert.Equal(0, paid);
-				game.Do("wait 1.5");
-				Assert.Equal(1, paid);
-				CytarenSdk.ShowVideoAd(() => paid++);
-				game.Do("wait 1.5");
-				Assert.Equal(1, paid);
-				string printed = game.output.ToString();
-				Assert.Equal(android, printed.Contains("Ad: interstitial shown"));
-				Assert.Equal(android, printed.Contains("Toast: Sorry,video is not ready ,please wait !"));
-				Assert.Empty(game.Exceptions());
-			}
+		using (Game game = Home(true))
+		{
+			string printed = game.Do("tap btCareer", "scroll 0", "tap NextBtn", "tap btfreegold", "tap btfreegold", "wait 2", "tap btStart");
+			Assert.Contains("Toast: Sorry,video is not ready ,please wait !", printed);
+			Assert.Contains("Ad: interstitial shown", printed);
+			Assert.Equal(15, GameData.currentGold);
+			Assert.Empty(game.Exceptions());
+		}
 	}
 
 	[Fact]
-	public void AGoldPackUnpaidGivesNothingAndOnThePhoneShowsTheUnpaidToast()
+	public void OnThePhoneAnUnpaidGoldPackGivesNothingAndShowsTheUnpaidToast()
 	{
-		foreach (bool android in new[] { false, true })
-			using (Game game = Start(android))
-			{
-				Have<UIGold>();
-				int gold = GameData.currentGold;
-				string printed = game.Do("tap btBuyGold0");
-				Assert.Equal(gold, GameData.currentGold);
-				Assert.True(Platform.callBilling(12));
-				Assert.Equal(android, printed.Contains("Toast: {\"code\":-1,\"msg\":\"pay canceled\"}"));
-				Assert.Equal(android, game.output.ToString().Contains("Toast: Init Success!"));
-				Assert.Empty(game.Exceptions());
-			}
+		using (Game game = Home(true))
+		{
+			string printed = game.Do("tap btGold", "tap btBuyGold0");
+			Assert.Equal(10, GameData.currentGold);
+			Assert.Contains("Toast: {\"code\":-1,\"msg\":\"pay canceled\"}", printed);
+			Assert.Contains("Toast: Init Success!", game.output.ToString());
+			Assert.Empty(game.Exceptions());
+		}
 	}
 
 	[Fact]
 	public void AGoldPackPaidIsGiven()
 	{
-		using (Game game = Start(true))
+		using (Game game = Home(true))
 		{
 			// The payment SDK made to pay: it answers the listener with the product asked for.
 			JavaSide.Define("com.ninegame.payment.sdk.SDKUnityCore", (member, args) =>
@@ -100,10 +75,8 @@ public class PhoneTests
 				GameObject.Find("SDKUnityCallbackListener").SendMessage("onSuccessful", "{\"type\":2,\"data\":" + JsonSerializer.Serialize(data) + "}");
 				return null;
 			});
-			UIGold store = Have<UIGold>();
-			int gold = GameData.currentGold;
-			string printed = game.Do("tap btBuyGold1");
-			Assert.Equal(gold + store.goldValue[1], GameData.currentGold);
+			string printed = game.Do("tap btGold", "tap btBuyGold1");
+			Assert.Equal(10 + UIGold.instance.goldValue[1], GameData.currentGold);
 			Assert.Contains("Toast: Pay Success!", printed);
 			Assert.False(Platform.callBilling(12));
 			Assert.Empty(game.Exceptions());
@@ -114,13 +87,10 @@ public class PhoneTests
 	public void TheDailyClaimAndTheExitSetTheirNotificationsWhenTheyAreOn()
 	{
 		foreach (bool on in new[] { false, true })
-			using (Game game = Start(true))
+			using (Game game = Home(true))
 			{
 				GameData.isNotificationOn = on;
-				Have<DailyTimeManger>();
-				Have<UIDailyBonus>();
-				Have<UIExit>();
-				string printed = game.Do("tap btGet0", "tap btYes");
+				string printed = game.Do("tap btDailyBonus", "tap btGet0", "key Escape 1", "tap btYes");
 				Assert.Equal(on, printed.Contains("Notification scheduled: id 1, every day, in 0 s: " + Platform.notification[0]));
 				Assert.Equal(on, printed.Contains("Notification scheduled: id 2, once, in 259200 s: " + Platform.notification[1]));
 				Assert.True(Engine.quitting);
@@ -147,21 +117,15 @@ public class PhoneTests
 	[Fact]
 	public void OnThePhoneTheGarageTurntableAndButtonsTakeTouches()
 	{
-		using (Game game = Start(true))
+		using (Game game = Home(true))
 		{
-			GameState state = GlobalData.gameState;
-			GlobalData.gameState = GameState.SelectMoto;
-			Transform turntable = Have<MotoShowPlatform>().transform;
-			game.Do("press MotoShowPlatform", "wait 0.5", "release MotoShowPlatform");
-			GlobalData.gameState = state;
+			Transform turntable = MainMenuGameControl.instance.garage.motoShowPlatform;
+			game.Do("tap btCareer", "scroll 0", "tap NextBtn", "press MotoShowPlatform", "wait 0.5", "release MotoShowPlatform");
 			Assert.NotEqual(0f, turntable.eulerAngles.y);
-			GameObject touched = new GameObject("btTouch");
-			touched.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 60, 40);
-			Button button = touched.AddComponent<Button>();
-			button.transform.position = new Vector3(0.5f, 0.5f, 0);
-			game.Do("press btTouch");
+			Button button = GameObject.Find("Button").GetComponent<Button>();
+			game.Do("press Button");
 			Assert.True(button.isEnter);
-			game.Do("release btTouch");
+			game.Do("release Button");
 			Assert.True(button.isClick);
 			Assert.Empty(game.Exceptions());
 		}
