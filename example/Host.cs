@@ -11,6 +11,8 @@ using UnityEngine;
 public static class Host
 {
 	public const float FrameTime = 1f / 30f;
+	// the frames a command runs, so that what it started has settled (a list laid out and centred) before the next one
+	public const float SettleTime = 0.1f;
 	public const string MainMenu = "MainMenu";
 	public const string Racing = "Racing";
 	static TextWriter output;
@@ -71,7 +73,7 @@ public static class Host
 			case "press": Press(arg, true); break;
 			case "release": Press(arg, false); break;
 			case "key": Key(arg); break;
-			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); Engine.Step(FrameTime); break;
+			case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); Settle(); break;
 			case "scroll": Scroll((int)Number(arg)); break;
 			case "wait": Engine.Run(Number(arg), FrameTime); break;
 			case "screen": Screen(); break;
@@ -102,7 +104,7 @@ public static class Host
 		UIButton button = target.GetComponents<UIButton>().FirstOrDefault();
 		if (button != null && (!button.isEnabled || !button.enabled)) { output.WriteLine(name + " is disabled"); return; }
 		target.SendMessage(message, value);
-		Engine.Step(FrameTime);
+		Settle();
 	}
 
 	/// <summary>On the phone, objects that read Input's touches get a finger: on a GUITexture Button at its place,
@@ -129,6 +131,12 @@ public static class Host
 		Engine.Step(FrameTime);
 		if (!down) Input.SetTouches();
 		else if (button) { touch.phase = TouchPhase.Stationary; Input.SetTouches(touch); }
+		Settle();
+	}
+
+	static void Settle()
+	{
+		Engine.Run(SettleTime, FrameTime);
 	}
 
 	static void Key(string arg)
@@ -137,7 +145,7 @@ public static class Host
 		float value = parts.Length > 1 ? Number(parts[1]) : 1;
 		if (parts[0] == "Escape") Input.SetKey(KeyCode.Escape, value > 0.5f);
 		else Input.SetAxis(parts[0], value);
-		Engine.Step(FrameTime);
+		Settle();
 	}
 
 	/// <summary>Drags the visible scroll list so that item n is centred (the scene's grid lays the items out itemDist apart).</summary>
@@ -152,7 +160,7 @@ public static class Host
 		Vector3 offset = cam.ScreenToWorldPoint(middle) - cam.ScreenToWorldPoint(item);
 		Transform grid = list.scrollItems[n].transform.parent;
 		grid.position += list.scrollDirct == 0 ? new Vector3(offset.x, 0, 0) : new Vector3(0, offset.y, 0);
-		Engine.Step(FrameTime);
+		Settle();
 	}
 
 	/// <summary>Prints the active labels with their text and the active, enabled buttons.</summary>

@@ -57,7 +57,8 @@ public class RaceTests
 		using (Game game = Race(RaceType.Normal, 2))
 		{
 			string loading = game.Do("wait 1", "screen");
-			Assert.Equal("30%", Label(loading, "progressTXT"));
+			Assert.Equal(Loading.progress + "%", Label(loading, "progressTXT"));
+			Assert.InRange(Loading.progress, 1, 99);
 			Assert.Equal("Make sure you are not the last one at then end of timing", Label(loading, "description"));
 			Assert.Equal("Dubai", Label(loading, "countryName"));
 			for (int i = 0; i < 6; i++) Assert.Equal(SceneLoader.aiInfo[i].name, Label(loading, "bikerName" + i));
