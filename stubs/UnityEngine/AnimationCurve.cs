@@ -33,8 +33,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random source = new System.Random(1);
-		public static void InitState(int seed) { source = new System.Random(seed); }
+		static readonly System.Random source = new System.Random(1);
 		public static float value { get { return (float)source.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static string loadedLevelName { get { return Engine.loadedScene; } }
-		public static bool isEditor { get { return false; } }
 
 		public static void Quit()
 		{
@@ -18,8 +17,6 @@ namespace UnityEngine
 
 		/// <summary>Loads the scene at the end of this frame, as the engine does.</summary>
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
-
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
 
 	public static class Screen

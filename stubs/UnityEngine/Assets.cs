@@ -53,8 +53,6 @@ namespace UnityEngine
 
 		public void SetFloat(string property, float value) { properties[property] = value; }
 		public void SetVector(string property, Vector4 value) { properties[property] = value; }
-		public void SetColor(string property, Color value) { properties[property] = value; }
-		public void SetTexture(string property, Texture value) { properties[property] = value; }
 	}
 
 	public class Mesh : Object
@@ -62,7 +60,6 @@ namespace UnityEngine
 		public Vector3[] vertices = new Vector3[0];
 		public int[] triangles = new int[0];
 		public Vector2[] uv = new Vector2[0];
-		public Bounds bounds;
 		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; }
 		public void RecalculateBounds() { }
 	}
@@ -73,8 +70,6 @@ namespace UnityEngine
 		public Mesh sharedMesh { get { return shared; } set { shared = value; } }
 		public Mesh mesh { get { if (shared == null) shared = new Mesh(); return shared; } set { shared = value; } }
 	}
-
-	public class AudioClip : Object { }
 
 	public static class Graphics
 	{

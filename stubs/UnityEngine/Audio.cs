@@ -5,13 +5,11 @@ namespace UnityEngine
 {
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake;
+		public float pitch = 1;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -21,7 +19,7 @@ namespace UnityEngine
 	{
 		public string name;
 		public WrapMode wrapMode;
-		public float speed = 1, time, weight, normalizedTime;
+		public float speed = 1;
 		public int layer;
 		public bool enabled;
 		public AnimationBlendMode blendMode;
@@ -44,18 +42,15 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing == name; }
 		public bool Play() { return Play(playing ?? ""); }
 		public bool Play(string name) { playing = name; this[name].enabled = true; return true; }
-		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void Stop() { playing = null; }
-		public void Stop(string name) { if (playing == name) playing = null; }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool loop = true, enableEmission = true;
+		public bool loop = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }

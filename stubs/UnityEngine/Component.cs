@@ -58,11 +58,9 @@ namespace UnityEngine
 		internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 		internal List<Engine.Routine> routines = new List<Engine.Routine>();
 
-		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate }); }
+		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time }); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -77,17 +75,7 @@ namespace UnityEngine
 			object result = Engine.Call(this, methodName, null);
 			return result is IEnumerator ? StartCoroutine((IEnumerator)result) : null;
 		}
-
-		public void StopAllCoroutines() { routines.Clear(); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Coroutine { }
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
 }

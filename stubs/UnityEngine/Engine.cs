@@ -1,6 +1,6 @@
 // Stand-in for the engine's player loop: the one public entry the host drives (frames, scenes, scene data).
 // It calls the scripts' messages (Awake, Start, FixedUpdate, Update, LateUpdate, OnRenderImage, OnDestroy) by name,
-// runs Invoke and coroutines on its own clock, logs an exception in a script and goes on, as the engine does.
+// runs Invoke and coroutines (resumed each frame) on its own clock, logs an exception in a script and goes on, as the engine does.
 // When a component is added, serialized references still null get blank placeholders, and the values the host
 // registered for that component type (what a scene or prefab would hold) are set before its Awake.
 using System;
@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		internal class Invocation { public string method; public float due; public float repeat; }
+		internal class Invocation { public string method; public float due; }
 		internal class Routine { public IEnumerator body; public float wakeAt; }
 
 		static readonly List<GameObject> roots = new List<GameObject>();
@@ -135,7 +135,7 @@ namespace UnityEngine
 				foreach (Invocation inv in b.invokes.ToArray())
 				{
 					if (b.destroyed || inv.due > Time.time || !b.invokes.Contains(inv)) continue;
-					if (inv.repeat > 0) inv.due += inv.repeat; else b.invokes.Remove(inv);
+					b.invokes.Remove(inv);
 					if (b.gameObject.activeInHierarchy) Call(b, inv.method, null);
 				}
 			}
@@ -154,8 +154,7 @@ namespace UnityEngine
 			try { more = r.body.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); more = false; }
 			if (!more) { b.routines.Remove(r); return; }
-			WaitForSeconds wait = r.body.Current as WaitForSeconds;
-			r.wakeAt = wait != null ? Time.time + wait.seconds : Time.time + 1e-6f;
+			r.wakeAt = Time.time + 1e-6f;
 		}
 
 		static void Render()

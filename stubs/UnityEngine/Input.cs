@@ -36,14 +36,9 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
 
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static bool GetButton(string name) { return GetAxis(name) > 0.5f; }
-		public static bool GetButtonDown(string name) { float last; lastAxes.TryGetValue(name, out last); return GetButton(name) && last <= 0.5f; }
-		public static bool GetButtonUp(string name) { float last; lastAxes.TryGetValue(name, out last); return !GetButton(name) && last > 0.5f; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && lastKeys.Contains(key); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouse; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse && !lastMouse; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouse && lastMouse; }
 		public static int touchCount { get { return touchList.Length; } }

@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 
 		public static void DontDestroyOnLoad(Object o)
 		{

@@ -53,8 +53,6 @@ namespace UnityEngine
 			return All.TryGetValue(key, out v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
 		}
 		public static bool HasKey(string key) { return All.ContainsKey(key); }
-		public static void DeleteKey(string key) { All.Remove(key); }
-		public static void DeleteAll() { All.Clear(); }
 
 		public static void Save()
 		{

@@ -36,8 +36,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float nearClipPlane = 0.3f, farClipPlane = 1000;
-		public float depth;
 		public float[] layerCullDistances = new float[32];
 		float aspectValue = -1;
 

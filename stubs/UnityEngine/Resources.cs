@@ -34,7 +34,6 @@ namespace UnityEngine
 		}
 
 		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static void UnloadAsset(Object asset) { }
 		public static void UnloadUnusedAssets() { }
 	}

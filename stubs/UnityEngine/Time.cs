@@ -6,19 +6,15 @@ namespace UnityEngine
 		public static float deltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float time;
-		public static float unscaledDeltaTime;
 		public static float realtimeSinceStartup;
-		public static int frameCount;
 		static float scale = 1;
 		public static float timeScale { get { return scale; } set { scale = value < 0 ? 0 : value; } }
 
 		internal static void BeginFrame(float dt)
 		{
-			unscaledDeltaTime = dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
-			frameCount++;
 		}
 
 		internal static void Reset()
@@ -26,7 +22,6 @@ namespace UnityEngine
 			deltaTime = 0;
 			time = 0;
 			realtimeSinceStartup = 0;
-			frameCount = 0;
 			scale = 1;
 		}
 	}
