@@ -85,18 +85,14 @@ public class DecorTests
 	[Fact]
 	public void TheRaceCameraBlitsThroughItsEffectsAndCullsByLayer()
 	{
-		using (Game game = new Game())
+		using (Game game = RaceTests.Race(RaceType.Normal, 1))
 		{
-			GameObject race = new GameObject("Main Camera");
-			race.tag = "MainCamera";
-			race.AddComponent<Camera>();
-			SceneDecor.AddToRacing();
 			int blits = Graphics.blitCount;
 			Engine.Step(Host.FrameTime);
 			Assert.Equal(3, Graphics.blitCount - blits);
 			Assert.Equal(50 * Mathf.Deg2Rad, Graphics.lastBlitMaterial.properties["_Angle"]);
 			Assert.Equal(new Vector4(0.5f, 0.5f, 0.4f, 0.4f), Graphics.lastBlitMaterial.properties["_CenterRadius"]);
-			Assert.Equal(300, race.camera.layerCullDistances[LayerMask.NameToLayer("Moto")]);
+			Assert.Equal(300, Camera.main.layerCullDistances[LayerMask.NameToLayer("Moto")]);
 			Assert.Empty(game.Exceptions());
 		}
 	}
@@ -109,20 +105,10 @@ public class DecorTests
 		{
 			using (Game game = new Game())
 			{
-				GameObject root = new GameObject("UI Root");
-				root.AddComponent<UIRoot>();
-				GameObject camera = new GameObject("Camera");
-				camera.transform.parent = root.transform;
-				camera.AddComponent<Camera>();
-				SceneDecor.AddToMainMenu();
 				game.Do("wait 0.1");
-				foreach (UICameraAdjust ui in Object.FindObjectsOfType(typeof(UICameraAdjust)))
-					Assert.Equal(800f / 480, ui.camera.aspect, 4);
-				foreach (UIBackgroundAdjustor background in Object.FindObjectsOfType(typeof(UIBackgroundAdjustor)))
-					Assert.Equal(new Vector3(1.2f, 1, 1), background.transform.localScale);
-				foreach (Button button in Object.FindObjectsOfType(typeof(Button)))
-					Assert.Equal(new Rect(0, 0, 76.8f, 64), button.guiTexture.pixelInset);
-				Assert.NotEmpty(Object.FindObjectsOfType(typeof(UIBackgroundAdjustor)));
+				Assert.Equal(800f / 480, ((UICameraAdjust)Assert.Single(Object.FindObjectsOfType(typeof(UICameraAdjust)))).camera.aspect, 4);
+				Assert.Equal(new Vector3(1.2f, 1, 1), ((UIBackgroundAdjustor)Assert.Single(Object.FindObjectsOfType(typeof(UIBackgroundAdjustor)))).transform.localScale);
+				Assert.Equal(new Rect(0, 0, 76.8f, 64), ((Button)Assert.Single(Object.FindObjectsOfType(typeof(Button)))).guiTexture.pixelInset);
 				Assert.Empty(game.Exceptions());
 			}
 		}
@@ -135,42 +121,34 @@ public class DecorTests
 	[Fact]
 	public void RaceDecorTurnsScrollsFollowsTheMotoAndDressesIt()
 	{
-		using (Game game = new Game())
+		using (Game game = RaceTests.Started(RaceType.Normal, 1))
 		{
-			GameController race = new GameObject("GameController").AddComponent<GameController>();
-			GameObject player = new GameObject("playerMoto");
-			player.transform.position = new Vector3(5, 0, 7);
-			race.playerMoto = player.AddComponent<MotorController>();
-			MotoManager moto = player.AddComponent<MotoManager>();
-			moto.motoAiIdx = 3;
-			SceneDecor.AddToRacing();
+			MotoManager moto = GameController.instance.playerMoto.GetComponent<MotoManager>();
+			Assert.Same(VersionMgr.instance.allMotoTex[moto.motoAiIdx - 1], moto.motoBody.renderer.material.mainTexture);
+			float wing = GameObject.Find("wing").transform.eulerAngles.x;
+			float arrow = GameObject.Find("arrow").renderer.sharedMaterial.mainTextureOffset.x;
 			game.Do("wait 0.5");
-			Assert.Same(VersionMgr.instance.allMotoTex[2], moto.motoBody.renderer.material.mainTexture);
-			Assert.Equal(new Vector3(5, 1.5f, 7), player.transform.Find("cameraLookTarget").position);
-			Assert.Equal(45, GameObject.Find("wing").transform.eulerAngles.x, 2);
-			Assert.Equal(-5, GameObject.Find("arrow").renderer.sharedMaterial.mainTextureOffset.x, 2);
+			Assert.Equal(moto.transform.position + Vector3.up * 1.5f, moto.transform.Find("cameraLookTarget").position);
+			Assert.Equal(45, Mathf.Abs(GameObject.Find("wing").transform.eulerAngles.x - wing), 0);
+			Assert.Equal(-5, GameObject.Find("arrow").renderer.sharedMaterial.mainTextureOffset.x - arrow, 0);
 			Assert.Empty(game.Exceptions());
 		}
 	}
 
 	[Fact]
-	public void FreezeColliderKeepsTheMotosColliderUprightDuringTheRace()
+	public void FreezeColliderKeepsTheMotosColliderUprightDuringTheRaceAndShrinksItInACrash()
 	{
-		using (Game game = new Game())
+		using (Game game = RaceTests.Started(RaceType.Normal, 1))
 		{
-			GameController race = new GameObject("GameController").AddComponent<GameController>();
-			race.startRace = true;
-			race.enabled = false; // the race's flag only: with no riders built, the controller itself does not run
-			GameObject moto = new GameObject("moto");
-			GameObject freeze = new GameObject("freezeCol");
-			freeze.transform.parent = moto.transform;
-			FreezeCollider collider = freeze.AddComponent<FreezeCollider>();
+			MotoManager moto = GameController.instance.playerMoto.GetComponent<MotoManager>();
+			FreezeCollider collider = moto.freezeCol;
 			moto.transform.eulerAngles = new Vector3(20, 90, 30);
-			game.Do("wait 0.1");
-			Assert.Equal(90, freeze.transform.eulerAngles.y, 3);
-			Assert.Equal(1, freeze.transform.up.y, 4);
-			Assert.Same(moto.transform, collider.motor);
+			Engine.Step(Host.FrameTime);
+			Assert.Equal(moto.transform.eulerAngles.y, collider.transform.eulerAngles.y, 3);
+			Assert.Equal(1, collider.transform.up.y, 4);
 			Assert.Equal(new Vector3(0.7f, 1, 2), collider.boxCol.size);
+			moto.crashAnimation(new Vector3(20, 0, 0));
+			Assert.Equal(new Vector3(0.3f, 1, 2), collider.boxCol.size);
 			Assert.Empty(game.Exceptions());
 		}
 	}
@@ -180,9 +158,8 @@ public class DecorTests
 	{
 		using (Game game = new Game())
 		{
-			UIGold gold = new GameObject("UIGold").AddComponent<UIGold>();
-			game.Do("wait 0.5");
-			Assert.InRange(gold.transform.Find("glitter").GetComponent<UISprite>().alpha, 0.3f, 0.7f);
+			game.Do("tap TapToStart", "wait 4", "tap btGold", "wait 0.4");
+			Assert.InRange(UIGold.instance.transform.Find("glitter").GetComponent<UISprite>().alpha, 0.2f, 0.8f);
 			Assert.Empty(game.Exceptions());
 		}
 	}

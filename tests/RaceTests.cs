@@ -7,7 +7,7 @@ public class RaceTests
 {
 	// A career race of that level, or a quick race on the first track, from a save where they are open
 	// (the quick race opens with the second moto).
-	static Game Race(RaceType type, int level, bool android = false)
+	internal static Game Race(RaceType type, int level, bool android = false)
 	{
 		Game game = new Game(android);
 		GameData.setIsMotoBuy(1, true);
@@ -23,7 +23,7 @@ public class RaceTests
 	}
 
 	// Loading (100 frames), the riders (2 s), the countdown (3 s).
-	static Game Started(RaceType type, int level, bool android = false)
+	internal static Game Started(RaceType type, int level, bool android = false)
 	{
 		Game game = Race(type, level, android);
 		game.Do("wait 9");
