@@ -16,6 +16,8 @@ public static class RacingScene
 		new GameObject("GravityControl", typeof(GravityControl));
 		new GameObject("TurtorialManager", typeof(TurtorialManager));
 		new GameObject("Shadow", typeof(Shadow));
+		// MotoManager and MotoChangeTexture take the motos' textures from the version's manager
+		new GameObject("VersionMgr", typeof(VersionMgr));
 		new GameObject("GameController", typeof(GameController));
 		// the loader builds the race as it wakes: the controller and the screens are there before it
 		new GameObject("SceneLoader", typeof(SceneLoader));

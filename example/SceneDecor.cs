@@ -16,47 +16,35 @@ public static class SceneDecor
 		button.AddComponent<UIadjustScreen>();
 		button.AddComponent<Button>();
 
-		AddToUICamera();
+		// The UI camera (the Camera under the UI root) keeps the 800x480 aspect; the background behind the UI fills the screen.
+		Camera ui = Object.FindObjectOfType<UIRoot>().GetComponentInChildren<Camera>();
+		ui.gameObject.AddComponent<UICameraAdjust>();
+		GameObject background = new GameObject("background");
+		background.transform.parent = ui.transform;
+		background.AddComponent<UIBackgroundAdjustor>();
 	}
 
 	public static void AddToRacing()
 	{
-		// MotoManager and MotoChangeTexture take the motos' textures from the version's manager.
-		if (VersionMgr.instance == null)
-		{
-			new GameObject("VersionMgr").AddComponent<VersionMgr>();
-		}
-		AddToUICamera();
-
-		Camera race = Camera.main;
-		if (race != null)
-		{
-			race.gameObject.AddComponent<SepiaToneEffect>();
-			race.gameObject.AddComponent<TwirlEffect>();
-			race.gameObject.AddComponent<VortexEffect>();
-			float[] cull = new float[32];
-			cull[LayerMask.NameToLayer("Moto")] = 300;
-			race.gameObject.AddComponent<CameraLayerCullDistance>().layerCullDis = cull;
-		}
+		GameObject race = Camera.main.gameObject;
+		race.AddComponent<SepiaToneEffect>();
+		race.AddComponent<TwirlEffect>();
+		race.AddComponent<VortexEffect>();
+		float[] cull = new float[32];
+		cull[LayerMask.NameToLayer("Moto")] = 300;
+		race.AddComponent<CameraLayerCullDistance>().layerCullDis = cull;
 
 		// The race camera's look target rides above the player's moto.
-		if (GameController.instance != null)
-		{
-			GameObject target = new GameObject("cameraLookTarget");
-			target.transform.parent = GameController.instance.playerMoto.transform;
-			target.AddComponent<CameraLookTarget>().cameraLookHeight = 1.5f;
-		}
+		GameObject target = new GameObject("cameraLookTarget");
+		target.transform.parent = GameController.instance.playerMoto.transform;
+		target.AddComponent<CameraLookTarget>().cameraLookHeight = 1.5f;
 
 		// Each moto's body wears the material of its number, as MotoManager.init names it.
 		foreach (MotoManager moto in Object.FindObjectsOfType(typeof(MotoManager)))
 		{
 			Renderer body = moto.motoBody.GetComponent<Renderer>();
-			if (body == null)
-			{
-				body = moto.motoBody.AddComponent<MeshRenderer>();
-			}
 			body.sharedMaterial = new Material(Shader.Find("Unlit/Texture"));
-			body.sharedMaterial.name = "motoNormalShader" + System.Math.Max(moto.motoAiIdx, 1);
+			body.sharedMaterial.name = "motoNormalShader" + moto.motoAiIdx;
 			moto.motoBody.AddComponent<MotoChangeTexture>();
 		}
 
@@ -65,21 +53,6 @@ public static class SceneDecor
 		GameObject arrow = new GameObject("arrow");
 		arrow.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
 		arrow.AddComponent<ArrowUVOffset>();
-	}
-
-	// The UI camera (the Camera under the UI root) keeps the 800x480 aspect; the background behind the UI fills the screen.
-	static void AddToUICamera()
-	{
-		UIRoot root = (UIRoot)Object.FindObjectOfType(typeof(UIRoot));
-		Camera ui = root != null ? root.GetComponentInChildren<Camera>() : null;
-		if (ui == null)
-		{
-			return;
-		}
-		ui.gameObject.AddComponent<UICameraAdjust>();
-		GameObject background = new GameObject("background");
-		background.transform.parent = ui.transform;
-		background.AddComponent<UIBackgroundAdjustor>();
 	}
 
 	public static void RegisterData()
