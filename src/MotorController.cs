@@ -138,7 +138,7 @@ public class MotorController : MonoBehaviour
 		myTransform.eulerAngles = new Vector3(0, myTransform.eulerAngles.y + steer * maxSteerAngle * 4 * Mathf.Clamp01(speed / 10) * currentGear * dt, 0);
 		myRigidbody.velocity = myTransform.forward * (speed * currentGear * speedToVelocity);
 
-		if(hasPassedLaps < GlobalData.laps)
+		if(hasPassedLaps < GlobalData.laps || GlobalData.currentPlayMethod == PlayMethod.KnockOut)
 		{
 			hasPassedTime += dt;
 		}

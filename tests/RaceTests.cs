@@ -239,6 +239,12 @@ public class RaceTests
 			Assert.Equal(SceneLoader.aiInfo[outRider].name + " out", UIPlay.instance.outFlag.text);
 			Assert.True(UIPlay.instance.outFlag.gameObject.activeSelf);
 			Assert.False(control.hasComplete);
+
+			// ridden on to its end (past the two laps), the results show the time raced
+			Ride(120);
+			Assert.True(control.hasComplete && control.playerMoto.hasPassedLaps > 2);
+			string time = Label(game.Do("wait 2", "screen"), "timeValue");
+			Assert.InRange(System.TimeSpan.Parse(time).TotalSeconds, control.levelTime - 1, control.levelTime + 1);
 			Assert.Empty(game.Exceptions());
 		}
 	}
