@@ -163,15 +163,17 @@ public static class Host
 		Settle();
 	}
 
-	/// <summary>Prints the active labels with their text and the active, enabled buttons.</summary>
+	/// <summary>Prints the active labels with their text, and the active objects that take a tap or a press
+	/// (an enabled button, a listener's handler, the joystick); a disabled button is left out.</summary>
 	static void Screen()
 	{
 		foreach (GameObject g in Active())
 		{
 			foreach (UILabel label in g.GetComponents<UILabel>())
 				if (label.enabled) output.WriteLine("label " + g.name + ": " + label.text.Replace("\n", "\\n"));
-			foreach (UIButton button in g.GetComponents<UIButton>())
-				if (button.enabled && button.isEnabled) output.WriteLine("button " + g.name);
+			UIButton button = g.GetComponents<UIButton>().FirstOrDefault();
+			bool takesInput = g.GetComponents<UIEventListener>().Any(l => l.onClick != null || l.onPress != null) || g.GetComponents<UIDragButtonSpring>().Any();
+			if (button != null ? button.enabled && button.isEnabled : takesInput) output.WriteLine("button " + g.name);
 			foreach (GUIText text in g.GetComponents<GUIText>())
 				if (text.enabled) output.WriteLine("text " + g.name + ": " + text.text);
 		}

@@ -58,6 +58,7 @@ public class MenuTests
 			game.Do(home);
 			string shown = game.Do("tap btCareer", "screen");
 			Assert.Contains("label raceLabel: KnockOut", shown);
+			Assert.Contains("button NextBtn", shown);
 			game.Do("scroll 2", "tap NextBtn");
 			Assert.Null(UISelectMoto.instance);
 			shown = game.Do("scroll 1", "tap NextBtn", "screen");
@@ -190,11 +191,13 @@ public class MenuTests
 			game.Do(home);
 			UIControlInMainMenu.instance.isShowGoldNotEnoughPop = true;
 			MainMenuGameControl.instance.showPopWindow();
-			Assert.Contains("label description: Gold not enough,\\nsure to buy?", game.Do("screen"));
+			string shown = game.Do("screen");
+			Assert.Contains("label description: Gold not enough,\\nsure to buy?", shown);
+			Assert.DoesNotContain("button btBack", shown);
 			Assert.Contains("label goldValueTXT0: 20", game.Do("tap btYes", "screen"));
 			UIControlInMainMenu.instance.isShowMoneyNotEnoughPop = true;
 			MainMenuGameControl.instance.showPopWindow();
-			string shown = game.Do("tap btNo", "screen");
+			shown = game.Do("tap btNo", "screen");
 			Assert.DoesNotContain("btNo", shown);
 			Assert.Contains("button btBack", shown);
 			UIControlInMainMenu.instance.isShowVideoReward = true;
