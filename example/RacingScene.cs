@@ -47,7 +47,13 @@ public static class RacingScene
 		});
 		Engine.RegisterSceneData<BrakeMark>(b =>
 		{
+			// each mark section is a mesh the brake mark rebuilds as it grows
 			b.brakeMark = new MeshFilter[4];
+			for (int i = 0; i < b.brakeMark.Length; i++)
+			{
+				b.brakeMark[i] = new GameObject("brakeMark" + i, typeof(MeshRenderer)).AddComponent<MeshFilter>();
+				b.brakeMark[i].sharedMesh = new Mesh();
+			}
 			b.wheelWidth = 0.2f;
 			b.markSectionLength = 0.5f;
 			b.groundOffset = 0.02f;

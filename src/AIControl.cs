@@ -408,6 +408,7 @@ public class AIControl : MonoBehaviour
 			// Lanes are reconsidered only while the current target is at least 10 units away.
 			if(distanceToTarget >= 10f)
 			{
+				tempRoad = currentRoad;
 				switch(currentRoad)
 				{
 				case CurrentRoad.Right:

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class AIWayPointReader : MonoBehaviour {
     //setting
@@ -16,7 +17,7 @@ public static Vector3[] getWayPoints (string fileName)
 			string tempX=pointStr[i + 1].Split (',')[0];
 			string tempY=pointStr[i + 1].Split (',')[1];
 			string tempZ=pointStr[i + 1].Split (',')[2];
-			wayPoints[i]=new Vector3(float.Parse(tempX), float.Parse(tempY), float.Parse(tempZ));
+			wayPoints[i]=new Vector3(float.Parse(tempX, CultureInfo.InvariantCulture), float.Parse(tempY, CultureInfo.InvariantCulture), float.Parse(tempZ, CultureInfo.InvariantCulture));
 				        }
 		
 		GameFuncShow.Instance.GameShowUpdate();
@@ -50,7 +51,7 @@ public static Vector3[] getWayPoints (string fileName)
         {
             string[] temp = pointStr[i + 1].Split(',');
             if (temp.Length >= 4)
-                maxSpeed[i] = float.Parse(temp[3]);
+                maxSpeed[i] = float.Parse(temp[3], CultureInfo.InvariantCulture);
         }
 
         GameFuncShow.Instance.FuncShowLogic();

@@ -99,6 +99,7 @@ public class BrakeMark : MonoBehaviour
         {
             uvs = new Vector2[vertex.Count];
             brakeMark[currentMark].mesh.Clear();
+            trianglesIndex.Clear();
 
             for (int i = 0; i < vertex.Count - 2; i += 2)
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using System.Text;
 using System;
+using System.Globalization;
 
 
 
@@ -157,7 +158,7 @@ public class CytarenSdk : MonoBehaviour
 
 	public void InitVideoAd ()
 	{
-		nextWatchDateTime = DateTime.Parse (PlayerPrefs.GetString (watchVideoTimeTag, DateTime.Now.ToString ()));
+		nextWatchDateTime = DateTime.Parse (PlayerPrefs.GetString (watchVideoTimeTag, DateTime.Now.ToString (CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 		CreateVideoAd ();
 	}
 
@@ -179,7 +180,8 @@ public class CytarenSdk : MonoBehaviour
 	
 	private static void OnRewardedVideoComplete (object sender, Reward _reward)
 	{
-		admobVideoComplete ();
+		if (admobVideoComplete != null)
+			admobVideoComplete ();
 	}
 	
 	private static void CreateVideoAd ()
@@ -237,17 +239,20 @@ public class CytarenSdk : MonoBehaviour
 		
 		AdRequest request = builder.Build ();
 		
-		bannerAd.LoadAd (request);
+		if (bannerView != null)
+			bannerView.LoadAd (request);
 	}
 	
 	public void HideBannerAd ()
 	{
-		bannerView.Hide ();
+		if (bannerView != null)
+			bannerView.Hide ();
 	}
 	
 	public void ShowBannerAd ()
 	{
-		bannerView.Show ();
+		if (bannerView != null)
+			bannerView.Show ();
 	}
 
 	private void CreateInterstitialAd ()
@@ -660,7 +665,7 @@ public class CytarenSdk : MonoBehaviour
 	{
 
 		nextWatchDateTime = DateTime.Now.AddSeconds (collingDownTime);
-		PlayerPrefs.SetString (watchVideoTimeTag, nextWatchDateTime.ToString ());
+		PlayerPrefs.SetString (watchVideoTimeTag, nextWatchDateTime.ToString (CultureInfo.InvariantCulture));
 	}
 	
 	public static bool IsCoolingDownOver ()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 public class DailyTimeManger : MonoBehaviour {
 		
 		public static DailyTimeManger instance;
@@ -54,7 +55,7 @@ public class DailyTimeManger : MonoBehaviour {
 		
 		public DateTime GetLastDateTime ()
 		{
-				return DateTime.Parse (PlayerPrefs.GetString ("LastReceiveTime1", InitDateTime().ToString ()));
+				return DateTime.Parse (PlayerPrefs.GetString ("LastReceiveTime1", InitDateTime().ToString (CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 		}
 		
 		
@@ -77,7 +78,7 @@ public class DailyTimeManger : MonoBehaviour {
 		public void SaveReceiveState (int receiveday)
 		{
 				PlayerPrefs.SetInt ("GetBounsCount1", getBonusAlreadyGetCount () + 1);
-				PlayerPrefs.SetString ("LastReceiveTime1", GetToday ().ToString ());
+				PlayerPrefs.SetString ("LastReceiveTime1", GetToday ().ToString (CultureInfo.InvariantCulture));
 				PlayerPrefs.SetInt ("CanreceiveDays1", receiveday);
 		}
 		

@@ -6,7 +6,7 @@ public class MotoChangeTexture : MonoBehaviour
     {
         string materialName = renderer.material.name;
         int pos = materialName.IndexOf("Shader");
-        string number = materialName.Substring(pos + 6, 1);
+        string number = materialName.Substring(pos + 6).Split(' ')[0];
         int num = 1;
         if (!int.TryParse(number, out num))
         {

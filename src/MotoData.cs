@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class MotoData : MonoBehaviour
 {
@@ -38,26 +39,26 @@ public class MotoData : MonoBehaviour
 		case 0:
 			if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 				break;
-			return System.Single.Parse(tempString[id]);
+			return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 		case 1:
 			if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 				break;
-			return System.Single.Parse(tempString[id]);
+			return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 		case 2:
 			id -= 1;
 			if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 				break;
-			return System.Single.Parse(tempString[id]) * (motoMaxTorque - motoMinTorque) / (motoMaxSpeedTime - motoMinSpeedTime) + (motoMinTorque - motoMinSpeedTime * (motoMaxTorque - motoMinTorque) / (motoMaxSpeedTime - motoMinSpeedTime));
+			return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture) * (motoMaxTorque - motoMinTorque) / (motoMaxSpeedTime - motoMinSpeedTime) + (motoMinTorque - motoMinSpeedTime * (motoMaxTorque - motoMinTorque) / (motoMaxSpeedTime - motoMinSpeedTime));
 		case 3:
 			id -= 1;
 			if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 				break;
-			return System.Single.Parse(tempString[id]);
+			return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 		case 4:
 			id -= 2;
 			if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 				break;
-			return System.Single.Parse(tempString[id]) * (motoMaxBrakeTorque - motoMinBrakeTorque) / (motoMaxBrakeDis - motoMinBrakeDis) + (motoMinBrakeTorque - motoMinBrakeDis * (motoMaxBrakeTorque - motoMinBrakeTorque) / (motoMaxBrakeDis - motoMinBrakeDis));
+			return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture) * (motoMaxBrakeTorque - motoMinBrakeTorque) / (motoMaxBrakeDis - motoMinBrakeDis) + (motoMinBrakeTorque - motoMinBrakeDis * (motoMaxBrakeTorque - motoMinBrakeTorque) / (motoMaxBrakeDis - motoMinBrakeDis));
 		default:
 			GameFuncShow.Instance.FuncShowLogic();
 			break;
@@ -84,7 +85,7 @@ public class MotoData : MonoBehaviour
 				id = valueID + 2;
 				if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 					continue;
-				return System.Single.Parse(tempString[id]);
+				return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 			}
 			break;
 		case 1:
@@ -94,7 +95,7 @@ public class MotoData : MonoBehaviour
 				id = valueID + 2;
 				if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 					continue;
-				return System.Single.Parse(tempString[id]);
+				return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 			}
 			break;
 		case 2:
@@ -106,7 +107,7 @@ public class MotoData : MonoBehaviour
 				id = valueID + 1;
 				if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 					continue;
-				return System.Single.Parse(tempString[id]);
+				return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 			}
 			break;
 		case 4:
@@ -135,7 +136,7 @@ public class MotoData : MonoBehaviour
 				id = valueID + 2;
 				if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 					continue;
-				return System.Single.Parse(tempString[id]);
+				return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 			}
 			break;
 		case 1:
@@ -145,7 +146,7 @@ public class MotoData : MonoBehaviour
 				id = valueID + 2;
 				if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 					continue;
-				return System.Single.Parse(tempString[id]);
+				return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 			}
 			break;
 		case 2:
@@ -157,7 +158,7 @@ public class MotoData : MonoBehaviour
 				id = valueID + 1;
 				if(tempString[id] == null || tempString[id].CompareTo(string.Empty) == 0)
 					continue;
-				return System.Single.Parse(tempString[id]);
+				return System.Single.Parse(tempString[id], CultureInfo.InvariantCulture);
 			}
 			break;
 		case 4:
@@ -178,7 +179,7 @@ public class MotoData : MonoBehaviour
 			string[] tempString = playerMotoOriginData.Split ('\n')[motoID * 6 + toLevel].Split (',');
 			if(tempString.Length >= 7 && tempString[5] != null && tempString[5].CompareTo(string.Empty) != 0)
 			{
-				return (int) System.Single.Parse(tempString[5]);
+				return (int) System.Single.Parse(tempString[5], CultureInfo.InvariantCulture);
 			}
 		}
 		GameFuncShow.Instance.GameShowUpdate();
@@ -194,7 +195,7 @@ public class MotoData : MonoBehaviour
 			string[] tempString = playerMotoOriginData.Split ('\n')[motoID * 6 + toLevel].Split (',');
 			if(tempString.Length >= 7 && tempString[6] != null && tempString[6].CompareTo(string.Empty) != 0)
 			{
-				return (int) System.Single.Parse(tempString[6]);
+				return (int) System.Single.Parse(tempString[6], CultureInfo.InvariantCulture);
 			}
 		}
 		GameFuncShow.Instance.GameShowUpdate();

@@ -164,6 +164,7 @@ public class MotoManager : MonoBehaviour {
 		
 		player.animation.CrossFade(animationName[1], 0.5f);
 		isReduceSpeed = true;
+		isAddSpeed = false;
 		
 		CancelInvoke();
 		

@@ -117,6 +117,9 @@ public class UIAchievement : MonoBehaviour {
 
     public void refreshUI()
     {
+        completeIndexList.Clear();
+        canGetIndexList.Clear();
+        normalIndexList.Clear();
         for (int i = 0; i < AchievementCount; i++)
         {
             if (GameData.nextAchievementGetIndex[i] >= AchievementData.achievementItems[i].num)

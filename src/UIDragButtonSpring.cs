@@ -112,6 +112,7 @@ public class UIDragButtonSpring : MonoBehaviour
             if (!pressed)
             {
                 //check its current pos and pick the nearest wanted position
+                currentDis = 10000;
                 for (int i = 0; i < wantedPos.Length; i++)
                 {
                     if (Vector2.Distance(wantedPos[i],
@@ -155,7 +156,7 @@ public class UIDragButtonSpring : MonoBehaviour
             else if (currentAxis == AxisType.OnlyY)
             {
                 target.position = new Vector3(target.position.x, currentPos.y, target.position.z);
-                target.transform.localPosition = new Vector3(target.position.x, Vector3.ClampMagnitude(target.transform.localPosition, ClampRadius).y, 0);
+                target.transform.localPosition = new Vector3(target.localPosition.x, Vector3.ClampMagnitude(target.transform.localPosition, ClampRadius).y, 0);
                 joyStickPosX = 0;
                 joyStickPosY = target.transform.localPosition.y * posDivision;
             }

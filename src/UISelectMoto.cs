@@ -494,9 +494,9 @@ public class UISelectMoto : MonoBehaviour
 			btBuy.gameObject.SetActiveRecursively(false);
 			btStart.gameObject.SetActiveRecursively(true);
 			showLevels.SetActive(true);
-			for(int i = 0;i < (GameData.motoLevel[GlobalData.currentPlayerMotoID]-1);i++)
+			for(int i = 0;i < showLevelItem.Length;i++)
 			{
-				showLevelItem[i].SetActiveRecursively(true);
+				showLevelItem[i].SetActiveRecursively(i < (GameData.motoLevel[GlobalData.currentPlayerMotoID]-1));
 			}
 			if(GameData.motoLevel[GlobalData.currentPlayerMotoID] >= 6)
 			{

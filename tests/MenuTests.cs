@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using Xunit;
 
 // The main menu's jobs, typed as a player would (issue 4).
@@ -96,8 +97,12 @@ public class MenuTests
 	{
 		using (Game game = new Game())
 		{
+			// on a phone whose language writes a decimal comma, the moto data still reads
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			game.Do(garage);
-			Assert.Contains("label motoUpgradeCostTXT: 2000", game.Do("tap btUpgrade", "wait 61", "screen"));
+			string upgraded = game.Do("tap btUpgrade", "wait 61", "screen");
+			Assert.Contains("label motoUpgradeCostTXT: 2000", upgraded);
+			Assert.Contains("label speedTimeValue: 5,9s", upgraded);
 			Assert.Equal(2, GameData.motoLevel[0]);
 			GameData.setMoney(2000);
 			string shown = game.Do("tap btUpgrade", "wait 1", "tap btFinish", "screen");

@@ -106,6 +106,9 @@ public class RaceTests
 			float braked = float.Parse(Label(game.Do("key Jump 1", "wait 0.5", "screen"), "speedValue").Split(' ')[0]);
 			Assert.True(braked < fast);
 			Assert.True(BrakeMark.instance.hasInitMesh && FXManager.instance.isPlayingBrakeDust);
+			Mesh mark = BrakeMark.instance.brakeMark[BrakeMark.instance.currentMark].mesh;
+			Assert.True(mark.vertices.Length >= 4);
+			Assert.Equal((mark.vertices.Length / 2 - 1) * 6, mark.triangles.Length);
 			game.Do("key Jump 0", "wait 0.1");
 			Assert.False(BrakeMark.instance.hasInitMesh || FXManager.instance.isPlayingBrakeDust);
 

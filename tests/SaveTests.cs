@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using Xunit;
 
 // The saved game, settings, daily bonus, achievements and top bar (issue 3, the menu's side).
@@ -70,6 +71,8 @@ public class SaveTests
 			Assert.True(GameData.hasGetDailyBonus);
 			PlayerPrefs.SetInt("CanreceiveDays1", 6);
 			NextDay();
+			// the phone's language changes before the next claim: the saved date still reads
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 			Assert.Contains("button btGet0", game.Do("tap btDailyBonus", "screen"));
 			Assert.Empty(game.Exceptions());
 		}
