@@ -8,7 +8,6 @@ public class GameData
 	private const int motoCount = 10;
 	private const int colorCount = 5;
 	private const int levelCount = 40;
-	private const int achievementCount = 8;
 	private const int tutorialCount = 8;
 	private const string emptyTop = "N/A,N/A,N/A";
 	
@@ -33,8 +32,8 @@ public class GameData
 	public static int[] levelRank = new int[levelCount];
 	public static string[,] levelTop3ScoreAndName = new string[levelCount, 3];
 	
-	public static int[] canGetAchievementIndex = new int[achievementCount];
-	public static int[] nextAchievementGetIndex = new int[achievementCount];
+	public static int[] canGetAchievementIndex = new int[AchievementData.achievementCount];
+	public static int[] nextAchievementGetIndex = new int[AchievementData.achievementCount];
 	public static bool[] hasPassTutorial = new bool[tutorialCount];
 	
 	public static int bestSpeed;
@@ -90,7 +89,7 @@ public class GameData
 			}
 		}
 		
-		for(int i = 0; i < achievementCount; i++)
+		for(int i = 0; i < AchievementData.achievementCount; i++)
 		{
 			canGetAchievementIndex[i] = PlayerPrefs.GetInt("canGetAchievementIndex" + i, -1);
 			nextAchievementGetIndex[i] = PlayerPrefs.GetInt("nextAchievementGetIndex" + i, 0);
@@ -161,7 +160,7 @@ public class GameData
 			}
 		}
 		
-		for(int i = 0; i < achievementCount; i++)
+		for(int i = 0; i < AchievementData.achievementCount; i++)
 		{
 			setCanGetAchievementIndex(i, canGetAchievementIndex[i]);
 			setNextAchievementGetIndex(i, nextAchievementGetIndex[i]);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System;
 
 public class UIAchievement : MonoBehaviour {
-	public const int AchievementCount = 8;
+	public const int AchievementCount = AchievementData.achievementCount;
 	
 	public Transform scroll;
 	[HideInInspector]
