@@ -619,7 +619,7 @@ public class CytarenSdk : MonoBehaviour
 	
 	public static bool IsReady() {
 		
-		return IsReady ((string)null);
+		return IsReady (null);
 	}
 	
 	public static bool IsReady (string zoneID) {

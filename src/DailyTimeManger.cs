@@ -69,9 +69,7 @@ public class DailyTimeManger : MonoBehaviour {
 		{
 			DateTime now = DateTime.UtcNow;
 			
-			DateTime cur = new DateTime(now.Year, now.Month, now.Day, 0, 0, 0);
-			
-			return cur;
+			return new DateTime(now.Year, now.Month, now.Day, 0, 0, 0);
 		}
 		
 		

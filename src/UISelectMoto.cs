@@ -676,9 +676,9 @@ public class UISelectMoto : MonoBehaviour
 		    }
 		
 		    int hour = (int)(timeLeft / 3600);
-		    int minuteLeft = (int)timeLeft - (hour * 3600);
-		    int minute = minuteLeft / 60;
-		    int second = minuteLeft % 60;
+		    int remainSeconds = (int)timeLeft - (hour * 3600);
+		    int minute = remainSeconds / 60;
+		    int second = remainSeconds % 60;
 		
 		    upgradeTime.text = hour.ToString("00")+ ":" + minute.ToString("00") +":" + second.ToString("00");
 		
